@@ -418,7 +418,7 @@ namespace WebUpdateClient
         }
         private bool getEnabledFeature(int pos)
         {
-            var validator = new SoftActivate.Licensing.KeyValidator(createLicenseKeyTemplateWEB());
+            var validator = new SoftActivate.Licensing.KeyValidator(createLicenseKeyTemplateLPE());
             validator.SetKey(_licenceKey);
 
             int field = validator.QueryIntKeyData("EnabledFeatures");

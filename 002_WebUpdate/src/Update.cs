@@ -11,6 +11,7 @@ using System.IO;
 
 namespace WebUpdate
 {
+    [SoapDocumentService(RoutingStyle = SoapServiceRoutingStyle.RequestElement)]
     public class Update : System.Web.Services.WebService
     {
 
@@ -103,14 +104,14 @@ namespace WebUpdate
 
         [WebMethod]
         [CompressionExtension()]
-        public ArrayList GetAllUpdateInfosCompressed(string version)
+        public UpdateInfos[] GetAllUpdateInfosCompressed(string version)
         {
             try
             {
 
                 GetVersionFolder(version);
                 string path = Server.MapPath("Updates/" + version + "/");
-                return GetUpdateInfosRecursive(path, version);
+                return (UpdateInfos[])GetUpdateInfosRecursive(path, version).ToArray(typeof(UpdateInfos));
             }
             catch
             {

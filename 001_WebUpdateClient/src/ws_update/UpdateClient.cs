@@ -1,4 +1,5 @@
 namespace WebUpdateClient.ws_update {
+    using WebUpdate;
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
