@@ -7,7 +7,7 @@ port=${WEBUPDATE_PORT:-8080}
 fastcgi_port=${WEBUPDATE_FASTCGI_PORT:-9000}
 tmp=$(mktemp -d)
 sed -e "s|@TMP@|$tmp|; s|@PORT@|$port|; s|@ROOT@|$root|; s|@FASTCGI_PORT@|$fastcgi_port|" "$root/nginx.conf" > "$tmp/nginx.conf"
-trap 'kill $(jobs -p) 2>/dev/null; rm -rf "$tmp"; exit' INT TERM EXIT
+trap 'kill $(jobs -p) 2>/dev/null; wait; rm -rf "$tmp"; exit' INT TERM EXIT
 fastcgi-mono-server4 /applications=/:"$root" /socket=tcp:127.0.0.1:"$fastcgi_port" &
 nginx -c "$tmp/nginx.conf" -e stderr &
 echo "Update service: http://127.0.0.1:$port/Update.asmx"
