@@ -6,11 +6,9 @@ namespace WebUpdateClient.ws_update {
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ws_update.IUpdate")]
     public interface IUpdate {
         
-        [System.ServiceModel.XmlSerializerFormatAttribute()]
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUpdate/CheckLicense", ReplyAction="http://tempuri.org/IUpdate/CheckLicenseResponse")]
         string CheckLicense(string hardwareId);
         
-        [System.ServiceModel.XmlSerializerFormatAttribute()]
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IUpdate/CheckOneLicense", ReplyAction="http://tempuri.org/IUpdate/CheckOneLicenseResponse")]
         string CheckOneLicense(string hardwareId, string licenceId);
         
