@@ -14,7 +14,6 @@ namespace WebUpdate.Tests
     /// </summary>
     public class ServiceTests : IDisposable
     {
-        const string URL = "http://127.0.0.1:8080/Update.asmx";
         readonly string version = "tests-" + Guid.NewGuid().ToString("N");
         readonly string folder;
         readonly UpdateClient client = new UpdateClient();
@@ -33,19 +32,19 @@ namespace WebUpdate.Tests
             Directory.Delete(folder, true);
         }
 
-        static string Soap(string operation, string arguments)
+        string Soap(string operation, string arguments)
         {
             using (var web = new WebClient())
             {
                 web.Headers["Content-Type"] = "text/xml; charset=utf-8";
                 web.Headers["SOAPAction"] = "\"http://tempuri.org/" + operation + "\"";
-                string answer = web.UploadString(URL, "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><"
+                string answer = web.UploadString(client.Endpoint.Address.Uri, "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><"
                     + operation + " xmlns=\"http://tempuri.org/\">" + arguments + "</" + operation + "></soap:Body></soap:Envelope>");
                 return XDocument.Parse(answer).Descendants(XName.Get(operation + "Result", "http://tempuri.org/")).Single().Value;
             }
         }
 
-        static string Upload(string version, string fpath, byte[] content)
+        string Upload(string version, string fpath, byte[] content)
         {
             return Soap("UploadFileCompressed", "<version>" + version + "</version><fpath>" + fpath + "</fpath><content>" + Convert.ToBase64String(content) + "</content>");
         }
