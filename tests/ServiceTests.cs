@@ -14,7 +14,8 @@ namespace WebUpdate.Tests
     /// </summary>
     public class ServiceTests : IDisposable
     {
-        readonly string version = "tests-" + Guid.NewGuid().ToString("N");
+        // The version's text stands in the path above it too (002_WebUpdate), as a version's text may.
+        readonly string version = "WebUpdate";
         readonly string folder;
         readonly UpdateClient client = new UpdateClient();
 

@@ -58,8 +58,8 @@ namespace WebUpdate
         private UpdateInfos GetUpdateInfos(string filepath, string version)
         {
             UpdateInfos infos = new UpdateInfos();
-            int index = filepath.IndexOf(version, 0, filepath.Length - 1);
-            string path = filepath.Substring(index + version.Length, filepath.Length - (index + version.Length));
+            int index = GetVersionFolder(version).Length - 1;
+            string path = filepath.Substring(index, filepath.Length - index);
             infos.filepath = path;
             infos.time = File.GetLastWriteTimeUtc(filepath);
             return infos;
@@ -67,15 +67,15 @@ namespace WebUpdate
         private UpdateInfos GetUpdateInfosAndBinary(string filepath, string version)
         {
             UpdateInfos infos = new UpdateInfos();
-            FileStream fs = File.OpenRead(filepath);
-            int index = filepath.IndexOf(version, 0, filepath.Length - 1);
+            using (FileStream fs = File.OpenRead(filepath))
+            {
+                int index = GetVersionFolder(version).Length - 1;
 
-            string path = filepath.Substring(index + version.Length, filepath.Length - (index + version.Length));
-            infos.filepath = path;
-            infos.bin = new byte[fs.Length];
-            fs.Read(infos.bin, 0, (int)(fs.Length));
-
-            fs.Close();
+                string path = filepath.Substring(index, filepath.Length - index);
+                infos.filepath = path;
+                infos.bin = new byte[fs.Length];
+                fs.Read(infos.bin, 0, (int)(fs.Length));
+            }
 
             infos.time = File.GetLastWriteTimeUtc(filepath);
 
@@ -147,9 +147,8 @@ namespace WebUpdate
                 if (File.Exists(path))
                     File.Delete(path);
 
-                FileStream newfile = File.Create(path);
-                newfile.Write(content, 0, content.Length);
-                newfile.Close();
+                using (FileStream newfile = File.Create(path))
+                    newfile.Write(content, 0, content.Length);
             }
             catch (Exception e)
             {
