@@ -3,7 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build WebUpdate.slnx
-bash 002_WebUpdate/start.sh &
+bash WebUpdate/start.sh &
 trap 'kill %1' EXIT
 for i in $(seq 60); do curl -sf -o /dev/null http://127.0.0.1:8080/Update.asmx && break; sleep 1; done
 xvfb-run -a mono tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/WebUpdate.Tests.dll

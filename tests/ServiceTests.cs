@@ -9,19 +9,19 @@ using Xunit;
 namespace WebUpdate.Tests
 {
     /// <summary>
-    /// Runs against the update service that the test command starts (002_WebUpdate/start.sh),
+    /// Runs against the update service that the test command starts (WebUpdate/start.sh),
     /// at the address of the example's App.config, on a version folder made here.
     /// </summary>
     public class ServiceTests : IDisposable
     {
-        // The version's text stands in the path above it too (002_WebUpdate), as a version's text may.
+        // The version's text stands in the path above it too (WebUpdate), as a version's text may.
         readonly string version = "WebUpdate";
         readonly string folder;
         readonly UpdateClient client = new UpdateClient();
 
         public ServiceTests()
         {
-            folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../002_WebUpdate/Updates", version));
+            folder = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../WebUpdate/Updates", version));
             Directory.CreateDirectory(Path.Combine(folder, "sub"));
             File.WriteAllText(Path.Combine(folder, "a.txt"), "first");
             File.WriteAllText(Path.Combine(folder, "sub", "b.txt"), "second");
