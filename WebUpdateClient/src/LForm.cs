@@ -116,7 +116,7 @@ namespace WebUpdateClient
         }
         public string hardwareID { get { return getHardwareID(); } }
 
-        private void MainForm_Load(object sender, EventArgs e)
+        private void LForm_Load(object sender, EventArgs e)
         {
             toolStripStatusLabel1.Text = _registrationStatus != null ? _registrationStatus : string.Empty;
 
@@ -682,7 +682,7 @@ namespace WebUpdateClient
             this.Controls.Add(this.label1);
             this.Name = "LForm";
             this.Text = "Licence Direct Update";
-            this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Load += new System.EventHandler(this.LForm_Load);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);
